@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Wraps the native sound pool by clip name. Each clip keeps one sound ID and remembers only its

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The ball sprite's blink component.
+/// </summary>
+public class Pislogas : MonoBehaviour {
+}
