@@ -147,17 +147,17 @@ public class AndroidTVSelector : MonoBehaviour {
                 if (!selectedItem.nextButtons.isDirectNull)
                 {
                     AndroidTVSelectedItem goodItem = null;
-                    // Horizontal presses also fall back to GetVerticalItem: left searches downward
-                    // and right searches upward.
+                    // Horizontal presses fall back to GetHorizontalItem: left searches leftward and
+                    // right searches rightward.
                     if (Xpos != 0)
                     {
                         if (Xpos < 0)
                         {
-                            goodItem = GetVerticalItem(selectedItem, false);
+                            goodItem = GetHorizontalItem(selectedItem, false);
                         }
                         else
                         {
-                            goodItem = GetVerticalItem(selectedItem, true);
+                            goodItem = GetHorizontalItem(selectedItem, true);
                         }
                     }
                     else
@@ -183,8 +183,7 @@ public class AndroidTVSelector : MonoBehaviour {
     /// <summary>
     /// Keeps the items whose Y distance from oldItem is smallest, with exact ties kept together.
     /// Among those it picks the closest one strictly to the requested side. The 10000 start means
-    /// anything 10000 or more units away is never considered. This method has no caller in this
-    /// class.
+    /// anything 10000 or more units away is never considered.
     /// </summary>
     AndroidTVSelectedItem GetHorizontalItem(AndroidTVSelectedItem oldItem, bool right)
     {
