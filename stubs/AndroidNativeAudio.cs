@@ -12,8 +12,12 @@ public static class AndroidNativeAudio
     static int nextSoundID = 1;
     static int nextStreamID = 1;
 
+    /// <summary>A new pool: it holds no sounds and hands out IDs from 1 again.</summary>
     public static void makePool(int maxStreams)
     {
+        Sounds.Clear();
+        Streams.Clear();
+        nextSoundID = nextStreamID = 1;
         Calls.Add("makePool(" + maxStreams + ")");
     }
 
