@@ -65,9 +65,7 @@ public class GIUInputControllerTests
     [InlineData(false)]
     public void OnATvBoxTheMoreGamesObjectsAreDestroyed(bool tv)
     {
-        Engine.Clear();
-        AndroidDevice.Features.Clear();
-        if (tv) AndroidDevice.Features.Add("android.software.leanback");
+        TestScene.Clear(tv);
         MenuScene scene = new MenuScene();
         MoreGamesPanelController panel = new GameObject("Panel").AddComponent<MoreGamesPanelController>();
         Engine.Step(1f / 30f);

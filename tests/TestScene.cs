@@ -13,12 +13,18 @@ class TestScene
 
     public TestScene(bool tv)
     {
-        Engine.Clear();
-        AndroidDevice.Features.Clear();
-        if (tv) AndroidDevice.Features.Add("android.software.leanback");
+        Clear(tv);
         scene = new MenuScene();
         scene.Print = printed.Add;
         Frames(1);
+    }
+
+    /// <summary>A cleared scene on a TV box or a phone.</summary>
+    public static void Clear(bool tv)
+    {
+        Engine.Clear();
+        AndroidDevice.Features.Clear();
+        if (tv) AndroidDevice.Features.Add("android.software.leanback");
     }
 
     public AndroidTVSelectedItem this[string name] { get { return scene.buttons[name]; } }
