@@ -54,9 +54,8 @@ public class AndroidTVSelectedItem : MonoBehaviour {
     {
         SetSpriteActive(true);
         timer = Time.time;
-        // This assumes buttonClick has at least one persistent listener. With none, reading index
-        // 0 fails.
-        buttonClick.Invoke(buttonClick.GetPersistentMethodName(0));
+        // The first persistent listener's method name is passed, or an empty string with none.
+        buttonClick.Invoke(buttonClick.GetPersistentEventCount() > 0 ? buttonClick.GetPersistentMethodName(0) : "");
     }
     private void SetSpriteActive(bool active)
     {
@@ -93,9 +92,9 @@ public class AndroidTVSelectedItem : MonoBehaviour {
             // after selection the curve is evaluated at -0.5, so its shape over negative inputs
             // controls the pulse.
             float focusTimeOffset = timer - Time.time;
-            // Only X and Y grow; Z stays at 2 since Vector3.one's 1 plus 1f.
+            // Only X and Y grow; Z stays at 1.
             gameObject.transform.localScale = Vector3.one + new Vector3(
-                curve.Evaluate(focusTimeOffset), curve.Evaluate(focusTimeOffset), 1f);
+                curve.Evaluate(focusTimeOffset), curve.Evaluate(focusTimeOffset), 0f);
         }
     }
     bool spriteActive;
@@ -135,6 +134,7 @@ public class NextButtons
             Right = this.Right,
             LeftArrow = this.LeftArrow,
             RightArrow = this.RightArrow,
+            isDirectNull = this.isDirectNull,
         };
     }
 }

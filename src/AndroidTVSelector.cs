@@ -60,9 +60,8 @@ public class AndroidTVSelector : MonoBehaviour {
     }
     void Update()
     {
-        // Update assumes selectedItem is non-null from here on. If no item started selected, the
-        // direction and OK branches dereference null.
-        if (InputActive)
+        // Input waits until an item is selected.
+        if (InputActive && selectedItem != null)
         {
             if (GIUInputController.Instance.InputActive(GIUInputController.ButtunType.Left))
             {
@@ -112,10 +111,10 @@ public class AndroidTVSelector : MonoBehaviour {
                 {
                     StartCoroutine(SelectNewButton(selectedItem.nextButtons.Right, 0.5f, 0, -1, true));
                 }
-                // This runs every frame while unselected, so several restore coroutines can be
-                // queued before the first one fires.
-                if (!selectedItem.Selected)
+                // One restore is queued at a time while unselected.
+                if (!selectedItem.Selected && !reActivating)
                 {
+                    reActivating = true;
                     StartCoroutine(ReActivatedSelectedItem(2f));
                 }
             }
@@ -126,6 +125,12 @@ public class AndroidTVSelector : MonoBehaviour {
     {
         yield return new WaitForSeconds(waitTime);
         selectedItem.Selected = true;
+        reActivating = false;
+    }
+    void OnDisable()
+    {
+        // Deactivating the object stops its coroutines, so a pending restore is queued again once active.
+        reActivating = false;
     }
     /// <summary>
     /// Xpos and Ypos give only the direction sign for the fallback search. Both run after waitTime,
@@ -321,8 +326,9 @@ public class AndroidTVSelector : MonoBehaviour {
     }
     public void SetSelect(AndroidTVSelectedItem item)
     {
-        // Throws if nothing is selected yet; pass a non-null item.
-        selectedItem.Selected = false;
+        // Pass a non-null item.
+        if (selectedItem != null)
+            selectedItem.Selected = false;
         selectedItem = item;
         selectedItem.Selected = true;
     }
@@ -337,6 +343,8 @@ public class AndroidTVSelector : MonoBehaviour {
     float selectedItemAutoCheckerWaitTimer;
 
     bool inputActive;
+
+    bool reActivating;
 
     public void SelectedItemAutoCheckWait(float sec)
     {

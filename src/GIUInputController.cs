@@ -182,9 +182,9 @@ public class GIUInputController : MonoBehaviour {
 
 				float axisValue = UnityEngine.Input.GetAxis(unityAxisInputName);
 
-				// Fires on the first frame an axis leaves zero in the matching sign, then latches
+				// Fires on the first frame an axis reaches 0.3 in the matching sign, then latches
 				// that name so holding it does not repeat.
-				if(NegativeNumber(axisValue) == NegativeNumber(axisOrientation) && axisValue != 0 && !buttonAxis[buttonAxisId].Contains(unityAxisInputName)) 
+				if(NegativeNumber(axisValue) == NegativeNumber(axisOrientation) && Mathf.Abs(axisValue) >= 0.3f && !buttonAxis[buttonAxisId].Contains(unityAxisInputName)) 
 				{
 
 					buttonAxis[buttonAxisId].AddLast(unityAxisInputName);

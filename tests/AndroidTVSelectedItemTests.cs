@@ -12,7 +12,7 @@ public class AndroidTVSelectedItemTests
         Vector3 scale = test["Play"].transform.localScale;
         Assert.Equal(1.1f, scale.x, 3);
         Assert.Equal(1.1f, scale.y, 3);
-        Assert.Equal(2f, scale.z, 3);
+        Assert.Equal(1f, scale.z, 3);
 
         test.Frames(15);
         test.Press(KeyCode.RightArrow);
@@ -29,6 +29,14 @@ public class AndroidTVSelectedItemTests
         Assert.Equal(1, button.shownState);
         test.Press(KeyCode.RightArrow);
         Assert.Equal(0, button.shownState);
+    }
+
+    [Fact]
+    public void OkOnAnItemWithNoListenersDoesNotThrow()
+    {
+        TestScene test = TestScene.Ready();
+        test["Play"].buttonClick = new StringEvent();
+        Assert.Null(Record.Exception(() => test.Press(KeyCode.Return)));
     }
 
     [Fact]

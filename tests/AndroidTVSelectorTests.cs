@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -63,9 +64,13 @@ public class AndroidTVSelectorTests
     }
 
     [Fact]
-    public void OkClicksAndFocusComesBackTwoSecondsLater()
+    public void OkClicksAndFocusComesBackTwoSecondsLaterOnce()
     {
         TestScene test = TestScene.Ready();
+        List<string> autoClicks = new List<string>();
+        test["Play"].isSelectedAutoClick = true;
+        test["Play"].selectedClick = new StringEvent();
+        test["Play"].selectedClick.AddPersistentListener(autoClicks.Add);
         test.Press(KeyCode.Return);
         Assert.Equal(new[] { "click Play: Play" }, test.printed);
         Assert.False(test["Play"].Selected);
@@ -73,6 +78,8 @@ public class AndroidTVSelectorTests
         Assert.False(test["Play"].Selected);
         test.Frames(3);
         Assert.True(test["Play"].Selected);
+        test.Frames(60);
+        Assert.Single(autoClicks);
     }
 
     [Fact]

@@ -31,6 +31,7 @@ public class GIUInputControllerTests
         Assert.False(input.InputActive(ButtunType.Right));
         Input.SetAxis("Horizontal", 0.2f);
         Assert.False(input.InputActive(ButtunType.Right));
+        Assert.False(input.InputActive(ButtunType.Right));
         Input.SetAxis("Horizontal", 1f);
         Assert.True(input.InputActive(ButtunType.Right));
 
