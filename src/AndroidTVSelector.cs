@@ -107,7 +107,7 @@ public class AndroidTVSelector : MonoBehaviour {
             {
                 // A hidden focused item tries to hand focus off after 0.5s. Passing true makes the
                 // move cancel if the item has become active again by then.
-                if (!((MonoBehaviour)selectedItem).gameObject.activeSelf)
+                if (!selectedItem.gameObject.activeSelf)
                 {
                     StartCoroutine(SelectNewButton(selectedItem.nextButtons.Right, 0.5f, 0, -1, true));
                 }
@@ -139,9 +139,9 @@ public class AndroidTVSelector : MonoBehaviour {
     IEnumerator SelectNewButton(AndroidTVSelectedItem newItem, float waitTime, int Xpos, int Ypos,bool autoCheckDisableItem=false)
     {
         yield return new WaitForSeconds(waitTime);
-        if (!((MonoBehaviour)selectedItem).gameObject.activeSelf || !autoCheckDisableItem)
+        if (!selectedItem.gameObject.activeSelf || !autoCheckDisableItem)
         {
-            if (newItem != null && ((MonoBehaviour)newItem).gameObject.activeSelf)
+            if (newItem != null && newItem.gameObject.activeSelf)
             {
                 selectedItem.Selected = false;
                 selectedItem = newItem;
@@ -196,7 +196,7 @@ public class AndroidTVSelector : MonoBehaviour {
         float item_y_min = 10000f;
         foreach (AndroidTVSelectedItem item in items)
         {
-            if (item != null && ((MonoBehaviour)item).gameObject.activeSelf)
+            if (item != null && item.gameObject.activeSelf)
             {
                 // Equality is checked before less-than so equally near rows collect instead of
                 // resetting the list.
@@ -219,7 +219,7 @@ public class AndroidTVSelector : MonoBehaviour {
         float item_x_min = 10000f;
         foreach (AndroidTVSelectedItem item in tempItems)
         {
-            if (item != null && ((MonoBehaviour)item).gameObject.activeSelf)
+            if (item != null && item.gameObject.activeSelf)
             {
                 if (Mathf.Abs(item.transform.position.x - oldItem.transform.position.x) < item_x_min)
                 {
@@ -250,7 +250,7 @@ public class AndroidTVSelector : MonoBehaviour {
         float item_x_min = 10000f;
         foreach (AndroidTVSelectedItem item in items)
         {
-            if (item != null && ((MonoBehaviour)item).gameObject.activeSelf)
+            if (item != null && item.gameObject.activeSelf)
             {
                 // Note that the nearest column is picked before the direction is checked. If every
                 // item in that column lies the wrong way, the result is null, even though other
@@ -274,7 +274,7 @@ public class AndroidTVSelector : MonoBehaviour {
         float item_y_min = 10000f;
         foreach (AndroidTVSelectedItem item in tempItems)
         {
-            if (item != null && ((MonoBehaviour)item).gameObject.activeSelf)
+            if (item != null && item.gameObject.activeSelf)
             {
                 if (Mathf.Abs(item.transform.position.y - oldItem.transform.position.y) < item_y_min)
                 {
@@ -336,7 +336,7 @@ public class AndroidTVSelector : MonoBehaviour {
     {
         foreach(AndroidTVSelectedItem item in items)
         {
-            ((Behaviour)item).enabled = false;
+            item.enabled = false;
         }
     }
 

@@ -14,7 +14,7 @@ public class BallSpriteSpawner : MonoBehaviour {
 
         // The copy is reparented and reset to local zero and unit scale, so its world placement
         // follows this spawner.
-        PackedSprite newSprite = Instantiate(spritePrefab, Vector3.zero, Quaternion.identity) as PackedSprite;
+        PackedSprite newSprite = Instantiate(spritePrefab, Vector3.zero, Quaternion.identity);
 
         newSprite.transform.parent = transform;
         newSprite.transform.localPosition = Vector3.zero;
