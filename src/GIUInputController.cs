@@ -35,8 +35,6 @@ public class GIUInputController : MonoBehaviour {
     }
     public System.Action VerticalInputEvent = delegate() {};
 
-    private static Action pa;
-
     public static GIUInputController Instance {
         get {
             return instance;
