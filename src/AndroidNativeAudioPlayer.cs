@@ -103,10 +103,10 @@ public static class AndroidNativeAudioPlayer
     // (如果是已有緩衝音效再次播放，為了能掌控該音效的控制性，是以 StreamID 為基準操作)
     private static int GetStreamIdBySoundId(int soundId)
     {
-        int steamID = 0;
-        if (streamIDs.TryGetValue(soundId, out steamID))
+        int streamID = 0;
+        if (streamIDs.TryGetValue(soundId, out streamID))
         {
-            return steamID;
+            return streamID;
         }
         else
         {

@@ -17,22 +17,22 @@ public class AndroidVolumeControls {
 
 	public static void SetVolumeControlStream(StreamType streamType)
 	{
-		int t = streamDefault;
+		int stream = streamDefault;
 		switch (streamType)
 		{
 			case StreamType.Default:
-				t = streamDefault;
+				stream = streamDefault;
 				break;
 			case StreamType.StreamMusic:
-				t = streamMusic;
+				stream = streamMusic;
 				break;
 			default:
-				t = streamDefault;
+				stream = streamDefault;
 				break;
 		}
 		
 		// Tells the current Unity activity which stream the hardware volume keys adjust.
 		new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity")
-				.Call("setVolumeControlStream", t);
+				.Call("setVolumeControlStream", stream);
 	}
 }
